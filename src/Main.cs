@@ -11,18 +11,15 @@ using DevExpress.XtraEditors;
 using PelraTo.Application.WindowsForm.FormCategories.ManagementUnit;
 using PelraTo.Application.WindowsForm.FormCategories.Department;
 using PelraTo.Application.WindowsForm.FormSystem;
-using Cyratia.Application.aBigTime.WindowsForm.FormSystem;
 using FormCategory = PelraTo.Application.WindowsForm.FormCategories;
 using FormSystem = PelraTo.Application.WindowsForm.FormSystem;
 using PelraTo.Application.WindowsForm.FormSystem.ManagementRole;
 using PelraTo.Application.WindowsForm.FormSystem.ManagementUser;
 using PelraTo.Application.WindowsForm.Resources;
-using DevExpress.XtraEditors.TextEditController;
 using PelraTo.Application.Session;
 using System.Data;
 using PelraTo.Application.WindowsForm.FormBusiness;
 using PelraTo.Application.BusinessLogic;
-using DevExpress.XtraEditors.ButtonEditController;
 
 namespace PelraTo.Application.WindowsForm
 {
@@ -140,7 +137,7 @@ namespace PelraTo.Application.WindowsForm
                                 Dock = DockStyle.Fill,
                                 HelpTopicId = 1
                             };
-                        AddTabPage(frmLog, "Danh mục đơn vị");
+                        AddTabPage(frmLog, "Nhật ký hệ thống");
                     }
                     break;
                 case "navBarItemUnit":

@@ -5,8 +5,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Server;
+using PelraTo.Application.Presenter.Dictionary;
 using PelraTo.Application.Presenter.Dictionary.ManagementUnit;
-using PelraTo.Application.Presenter.Dictionary.Product;
 using PelraTo.Application.Session;
 using PelraTo.Application.View.Dictionary;
 using PelraTo.Application.Model.BusinessObjects.Dictionary;
@@ -14,7 +14,6 @@ using PelraTo.Application.Model;
 using PelraTo.Application.WindowsForm.Resources;
 using PelraTo.Application.WindowsForm.FormBase.FormDetail;
 using CyraTia.Enum;
-using CyraTia.TypeConverter;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -25,9 +24,6 @@ using PelraTo.Application.WindowsForm.Code;
 using DataTable = System.Data.DataTable;
 using PelraTo.Application.WindowsForm.Code.PropertyGrid;
 using PelraTo.Application.BusinessLogic;
-using PelraTo.Application.WindowsForm.FormReportView;
-using PelraTo.Application.BusinessLogic.Report;
-using PelraTo.Application.BusinessLogic.Business;
 
 namespace PelraTo.Application.WindowsForm.FormBusiness
 {

@@ -1,18 +1,14 @@
 using System;
 using CyraTia.Enum;
 using DevExpress.Utils;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Data;
 using PelraTo.Application.BusinessLogic;
 using PelraTo.Application.Model.BusinessObjects.Dictionary;
 using PelraTo.Application.View.Dictionary;
-using PelraTo.Application.Model.Category;
 using PelraTo.Application.WindowsForm.Code;
 using PelraTo.Application.WindowsForm.FormBase.FormList;
-using PelraTo.Application.WindowsForm.Utils;
 using PelraTo.Application.WindowsForm.Resources;
 using PelraTo.Application.Presenter.Dictionary;
-using PelraTo.Application.Presenter.DictionaryCategory;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 

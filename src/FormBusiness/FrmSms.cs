@@ -1,14 +1,9 @@
 using System;
 using CyraTia.Enum;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Data;
 using PelraTo.Application.BusinessLogic;
-using PelraTo.Application.Model.BusinessObjects;
-using PelraTo.Application.BusinessLogic.Business;
-using PelraTo.Application.Model.Category;
 using PelraTo.Application.WindowsForm.Code;
 using PelraTo.Application.WindowsForm.FormBase.FormList;
-using PelraTo.Application.WindowsForm.Utils;
 using PelraTo.Application.WindowsForm.Resources;
 using PelraTo.Application.Presenter.Dictionary;
 using DevExpress.XtraEditors;

@@ -1,0 +1,5 @@
+namespace CyraTia.Enum
+{
+    /// <summary>Mode of a category detail form; Update is Edit.</summary>
+    public enum ActionModeEnum { Add, Edit, Update = Edit }
+}

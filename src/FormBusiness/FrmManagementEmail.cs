@@ -1,0 +1,6 @@
+namespace PelraTo.Application.WindowsForm.FormBusiness
+{
+    public class FrmManagementEmail : PelraTo.Application.WindowsForm.FormBase.FormList.FrmBaseList
+    {
+    }
+}

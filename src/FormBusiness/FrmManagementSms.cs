@@ -1,0 +1,6 @@
+namespace PelraTo.Application.WindowsForm.FormBusiness
+{
+    public class FrmManagementSms : PelraTo.Application.WindowsForm.FormBase.FormList.FrmBaseList
+    {
+    }
+}

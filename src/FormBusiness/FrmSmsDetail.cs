@@ -1,0 +1,6 @@
+namespace PelraTo.Application.WindowsForm.FormBusiness
+{
+    public class FrmSmsDetail : PelraTo.Application.WindowsForm.FormBase.FormDetail.FrmXtraBaseCategoryDetail
+    {
+    }
+}
