@@ -82,6 +82,7 @@ namespace DevExpress.XtraGrid
                     ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                 shown.HeaderText = column.Caption;
                 shown.Width = Math.Max(column.Width, 20);
+                shown.FillWeight = shown.Width; // ColumnAutoWidth keeps the widths' proportions
                 shown.ReadOnly = !(view.OptionsBehavior.Editable && column.OptionsColumn.AllowEdit);
                 shown.ToolTipText = column.ToolTip;
                 shown.Tag = column;

@@ -27,12 +27,18 @@ namespace DevExpress.Utils
     /// <summary>Serialized image list of a designer; the stand-in carries no art.</summary>
     public class ImageCollectionStreamer { }
 
+    public class ImageNames : System.Collections.Generic.Dictionary<int, string>
+    {
+        public void SetKeyName(int index, string name) { this[index] = name; }
+    }
+
     public class ImageCollection : Component, ISupportInitialize
     {
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container.Add(this); }
         public ImageCollectionStreamer ImageStream { get; set; }
-        public ImageList.ImageCollection Images { get; } = new ImageList().Images;
+        /// <summary>Key names of the images; the stand-in has no art, so SetKeyName only records them.</summary>
+        public ImageNames Images { get; } = new ImageNames();
         public void BeginInit() { }
         public void EndInit() { }
     }
