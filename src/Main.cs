@@ -336,9 +336,9 @@ namespace PelraTo.Application.WindowsForm
                     // A relative path is resolved against the current working directory, not the
                     // executable's folder.
                     string path = "Instruction\\Instruction.pdf";
-                    // Process.Start on a document path opens it with the program Windows
-                    // associates with PDF files.
-                    System.Diagnostics.Process.Start(path);
+                    // xdg-open opens the document with the desktop's PDF viewer; the path takes
+                    // this system's directory separator.
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + path.Replace('\\', System.IO.Path.DirectorySeparatorChar) + "\"");
                     break;
                 // Links with names not handled above are ignored.
                 default: return;

@@ -66,9 +66,9 @@ public class SystemTests
         TestSupport.Answer = DialogResult.Yes;
         var id = DbHelper.Insert("INSERT INTO CustomerGroup (GroupName, UserID) VALUES (@Name, 1)", "@Name", "Nhóm sao lưu");
         var file = Path.GetTempFileName();
-        RunDialog(new FrmXtraBackUpData(), file, "btnBackup");
+        RunDialog(new FrmXtraBackUpData(), file, "btnOK");
         DbHelper.Execute("DELETE FROM CustomerGroup WHERE GroupID = @ID", "@ID", id);
-        RunDialog(new FrmXtraRestoreData(), file, "btnRestore");
+        RunDialog(new FrmXtraRestoreData(), file, "btnOK");
         Assert.Equal("Nhóm sao lưu", DbHelper.Query("SELECT GroupName FROM CustomerGroup WHERE GroupID = @ID", "@ID", id).Rows[0][0]);
         Assert.Equal("Sao lưu dữ liệu thành công", TestSupport.Messages[0]);
         Assert.Equal("Phục hồi dữ liệu thành công", TestSupport.Messages.Last());
@@ -83,7 +83,7 @@ public class SystemTests
         var file = Path.GetTempFileName();
         File.WriteAllText(file, "không phải tệp sao lưu");
         Assert.ThrowsAny<Exception>(() => new BackupLogic().restore(file));
-        RunDialog(new FrmXtraRestoreData(), file, "btnRestore");
+        RunDialog(new FrmXtraRestoreData(), file, "btnOK");
         Assert.StartsWith("Phục hồi dữ liệu không thành công", TestSupport.Messages.Last());
         File.Delete(file);
     }

@@ -41,7 +41,7 @@ namespace PelraTo.Application.WindowsForm.FormSystem
         {
             txtOldPassword = AddText(this, "txtOldPassword", "Mật khẩu cũ", 0, '*');
             txtNewPassword = AddText(this, "txtNewPassword", "Mật khẩu mới", 1, '*');
-            txtConfirmPassword = AddText(this, "txtConfirmPassword", "Xác nhận mật khẩu mới", 2, '*');
+            txtConfirmPassword = AddText(this, "txtConfirmPassword", "Xác nhận mật khẩu", 2, '*');
             btnSave = new SimpleButton { Name = "btnSave", Text = "Đồng ý", Location = new Point(310, 105), Size = new Size(70, 25) };
             btnExit = new SimpleButton { Name = "btnExit", Text = "Thoát", Location = new Point(385, 105), Size = new Size(65, 25) };
             btnSave.Click += btnSave_Click;

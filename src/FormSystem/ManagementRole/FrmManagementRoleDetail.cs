@@ -70,12 +70,12 @@ namespace PelraTo.Application.WindowsForm.FormSystem.ManagementRole
         {
             txtRoleName = AddText(groupboxMain, "txtRoleName", "&Tên vai trò (*)", 0);
             txtDescription = AddText(groupboxMain, "txtDescription", "Mô tả", 1);
-            chkPermissions = Add(groupboxMain, "Quyền sử dụng", 2, new CheckedListBox { Name = "chkPermissions", CheckOnClick = true, Height = 260 });
+            chkPermissions = Add(groupboxMain, "Quyền sử dụng", 2, new CheckedListBox { Name = "chkPermissions", CheckOnClick = true, Height = 232 });
             for (int i = 0; i < NavItems.GetLength(0); i++) chkPermissions.Items.Add(NavItems[i, 1]);
-            groupboxMain.Size = new Size(465, 345);
-            btnSave.Location = new Point(340, 360);
-            btnExit.Location = new Point(410, 360);
-            ClientSize = new Size(480, 395);
+            groupboxMain.Size = new Size(465, 318);
+            btnSave.Location = new Point(340, 333);
+            btnExit.Location = new Point(410, 333);
+            ClientSize = new Size(480, 368);
             ComponentName = "Quản lý vai trò";
             FormCaption = "Vai trò";
             Name = "FrmManagementRoleDetail";
