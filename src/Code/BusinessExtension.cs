@@ -8,7 +8,7 @@ namespace PelraTo.Application.WindowsForm.Code
     {
         /// <summary>
         /// Applies a column layout to the view: hidden entries hide their column, visible ones set
-        /// caption, position, width, alignment and whether the cell can be edited.
+        /// caption, position, width, alignment, display format and whether the cell can be edited.
         /// </summary>
         public static void InitGridLayout(this GridView view, List<XtraColumn> columns)
         {
@@ -26,6 +26,7 @@ namespace PelraTo.Application.WindowsForm.Code
                 column.Width = item.ColumnWith;
                 column.AppearanceCell.TextOptions.HAlignment = item.Alignment;
                 column.OptionsColumn.AllowEdit = item.AllowEdit;
+                column.DisplayFormat.FormatString = item.DisplayFormat;
             }
         }
     }

@@ -10,6 +10,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using PelraTo.Application.BusinessLogic;
 using PelraTo.Application.Session;
+using PelraTo.Application.WindowsForm.Code;
 using PelraTo.Application.WindowsForm.Code.PropertyGrid;
 using PelraTo.Application.WindowsForm.FormBase.FormDetail;
 using PelraTo.Application.WindowsForm.Resources;
@@ -108,21 +109,7 @@ namespace PelraTo.Application.WindowsForm.FormBase.FormList
             ColumnsCollection.Clear();
             LoadDataIntoGrid();
             SetIndexRow();
-            foreach (var col in ColumnsCollection)
-            {
-                var column = gridView.Columns[col.ColumnName];
-                if (column == null) continue;
-                if (!col.ColumnVisible)
-                {
-                    column.Visible = false;
-                    continue;
-                }
-                column.Caption = col.ColumnCaption;
-                column.VisibleIndex = col.ColumnPosition;
-                column.Width = col.ColumnWith;
-                column.AppearanceCell.TextOptions.HAlignment = col.Alignment;
-                column.DisplayFormat.FormatString = col.DisplayFormat;
-            }
+            gridView.InitGridLayout(ColumnsCollection);
         }
 
         protected void WriteLog(int eventAction, string reference)
