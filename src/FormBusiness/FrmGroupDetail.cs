@@ -31,7 +31,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             DataRow row = new GroupLogic().getByID(long.Parse(KeyValue)).Rows[0];
             txtGroupName.Text = row["GroupName"].ToString();
             txtDescription.Text = row["Description"].ToString();
-            dtRefDate.EditValue = row["RefDate"];
+            if (row["RefDate"] != DBNull.Value) dtRefDate.EditValue = row["RefDate"];
         }
 
         protected override bool ValidData()
