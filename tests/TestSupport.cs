@@ -70,7 +70,7 @@ public static class TestSupport
         handlers.Add(f =>
         {
             if (!(f is T form) || !form.Visible) return false;
-            handle(form);
+            form.BeginInvoke(new Action(() => handle(form)));
             return true;
         });
     }

@@ -121,7 +121,7 @@ namespace PelraTo.Application.WindowsForm.FormBase.FormList
         public void ShowDetail(bool edit)
         {
             string key = PrimaryKeyValue;
-            if (edit && key == null) return;
+            if (FormDetail == null || (edit && key == null)) return;
             var form = (Form)Activator.CreateInstance(GetType().Assembly.GetType(NamespaceForm + "." + FormDetail));
             if (form is FrmXtraBaseCategoryDetail category)
             {
