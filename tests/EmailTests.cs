@@ -90,6 +90,13 @@ public class EmailTests : IDisposable
         return view;
     }
 
+    private static void DeleteLast(PelraTo.Application.WindowsForm.FormBase.FormList.FrmBaseList list, GridView view)
+    {
+        view.FocusedRowHandle = view.RowCount - 1;
+        Answer = DialogResult.Yes;
+        list.DeleteFocusedRow();
+    }
+
     private static FrmManagementEmailDetail Open(string id)
     {
         var form = new FrmManagementEmailDetail { ActionMode = ActionModeVoucherEnum.Edit, KeyValue = id };
@@ -103,6 +110,14 @@ public class EmailTests : IDisposable
         return new ManagementEmailLogic().getDetails(Convert.ToInt32(id));
     }
 
+    private static void Fill(FrmEmailListDetail d, string from, string confirm)
+    {
+        Field<TextEdit>(d, "txtFromEmail").Text = from;
+        Field<TextEdit>(d, "txtSmtpServer").Text = "127.0.0.1";
+        Field<TextEdit>(d, "txtPassword").Text = "mk";
+        Field<TextEdit>(d, "txtConfirmPass").Text = confirm;
+    }
+
     [Fact]
     public void SenderAccountsListAddsEditsAndDeletesWithEncryptedPassword()
     {
@@ -110,17 +125,12 @@ public class EmailTests : IDisposable
         Show(list);
         var view = Field<GridView>(list, "gridView");
         string from = "tk." + tag + "@test.vn";
-        OnDialog<FrmEmailListDetail>(d =>
-        {
-            Field<TextEdit>(d, "txtFromEmail").Text = from;
-            Field<TextEdit>(d, "txtSmtpServer").Text = "127.0.0.1";
-            Field<TextEdit>(d, "txtPort").Text = "2525";
-            Field<TextEdit>(d, "txtPassword").Text = "mk";
-            Field<TextEdit>(d, "txtConfirmPass").Text = "sai";
-            Assert.False(d.Save());
-            Field<TextEdit>(d, "txtConfirmPass").Text = "mk";
-            d.Save();
-        });
+        var bad = new FrmEmailListDetail { ActionMode = ActionModeEnum.Add };
+        Show(bad);
+        Fill(bad, from, "sai");
+        Assert.False(bad.Save());
+        bad.Close();
+        OnDialog<FrmEmailListDetail>(d => { Fill(d, from, "mk"); d.Save(); });
         list.ShowDetail(false);
         Assert.Equal("Bạn nhập xác nhận mật khẩu sai", Messages.Single());
         var crypto = new Crypto(Crypto.SymmProvEnum.Rijndael);
@@ -129,15 +139,17 @@ public class EmailTests : IDisposable
         Assert.False(view.Columns["Password"].Visible);
 
         view.FocusedRowHandle = view.RowCount - 1;
+        string shown = null;
         OnDialog<FrmEmailListDetail>(d =>
         {
-            Assert.Equal("mk", Field<TextEdit>(d, "txtPassword").Text);
+            shown = Field<TextEdit>(d, "txtPassword").Text;
             Field<TextEdit>(d, "txtPort").Text = "587";
             d.Save();
         });
         list.ShowDetail(true);
+        Assert.Equal("mk", shown);
         Assert.Equal(587, view.GetRowCellValue(view.RowCount - 1, "Port"));
-        list.DeleteFocusedRow();
+        DeleteLast(list, view);
         Assert.Empty(new EmailListLogic().getAll().Select("FromEmail = '" + from + "'"));
     }
 
@@ -176,16 +188,18 @@ public class EmailTests : IDisposable
         var (emailId, groupId) = Setup(Address("an"), Address("binh"));
         var list = new FrmManagementEmail();
         Show(list);
+        int rows = 0;
         OnDialog<FrmManagementEmailDetail>(d =>
         {
             var grid = Fill(d, "Đợt " + tag, emailId, groupId);
             Field<SimpleButton>(d, "cmdAddCus").PerformClick();
-            Assert.Equal(3, grid.RowCount);
+            rows = grid.RowCount;
             grid.SetRowCellValue(0, "Barcode", true);
             grid.SetRowCellValue(1, "Barcode", true);
-            Assert.True(d.Save());
+            d.Save();
         });
         list.ShowDetail(false);
+        Assert.Equal(3, rows);
         var mails = Received().OrderBy(m => m.To).ToList();
         Assert.Equal(new[] { Address("an"), Address("binh") }, mails.Select(m => m.To));
         Assert.All(mails, m => Assert.Equal(("Giảm giá " + tag, "Chào bạn,\r\nGiảm 20%."), (m.Subject, m.Body)));
@@ -193,14 +207,16 @@ public class EmailTests : IDisposable
         var view = Field<GridView>(list, "gridView");
         view.FocusedRowHandle = view.RowCount - 1;
         Assert.Equal("Đợt " + tag, view.GetFocusedRowCellValue("ManagementEmailName"));
+        object[] status = null;
         OnDialog<FrmManagementEmailDetail>(d =>
         {
             var grid = Field<GridView>(d, "grdAccountingView");
-            Assert.Equal(new[] { "Đã gửi", "Đã gửi" }, Enumerable.Range(0, grid.RowCount - 1).Select(i => grid.GetRowCellValue(i, "Status")));
+            status = Enumerable.Range(0, grid.RowCount - 1).Select(i => grid.GetRowCellValue(i, "Status")).ToArray();
             d.Close();
         });
         list.ShowDetail(true);
-        list.DeleteFocusedRow();
+        Assert.Equal(new object[] { "Đã gửi", "Đã gửi" }, status);
+        DeleteLast(list, view);
         Assert.Empty(new ManagementEmailLogic().getAll().Select("ManagementEmailName = 'Đợt " + tag + "'"));
     }
 

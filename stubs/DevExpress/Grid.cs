@@ -32,6 +32,8 @@ namespace DevExpress.XtraGrid
             CellValueNeeded += (s, e) => e.Value = Format(mainView.GetRowCellValue(e.RowIndex, Column(e.ColumnIndex)), Column(e.ColumnIndex));
             CellValuePushed += (s, e) => mainView.SetRowCellValue(e.RowIndex, Column(e.ColumnIndex), e.Value);
             CurrentCellDirtyStateChanged += (s, e) => { if (CurrentCell is DataGridViewCheckBoxCell) CommitEdit(DataGridViewDataErrorContexts.Commit); };
+            // Mono raises no CurrentCellDirtyStateChanged for a checkbox click: commit on the click itself.
+            CellContentClick += (s, e) => { if (CurrentCell is DataGridViewCheckBoxCell) CommitEdit(DataGridViewDataErrorContexts.Commit); };
             CurrentCellChanged += (s, e) => { if (CurrentCellAddress.Y >= 0) mainView.focusedRowHandle = CurrentCellAddress.Y; };
             CellMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) mainView.RaisePopupMenuShowing(); };
         }
