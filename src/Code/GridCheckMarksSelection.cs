@@ -28,8 +28,6 @@ namespace PelraTo.Application.WindowsForm.Code
             Attach(view);
         }
 
-        public int SelectedCount { get { return _selection.Count; } }
-
         protected virtual void Attach(GridView gridView)
         {
             _view = gridView;

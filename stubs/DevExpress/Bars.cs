@@ -55,8 +55,6 @@ namespace DevExpress.XtraBars
 
     public class BarManager : Component
     {
-        public BarManager() { }
-        public BarManager(IContainer container) { container.Add(this); }
         public void SetPopupContextMenu(Control control, PopupMenu menu) { control.ContextMenuStrip = menu.Menu; }
     }
 }

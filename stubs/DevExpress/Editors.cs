@@ -109,10 +109,6 @@ namespace DevExpress.XtraEditors
         {
             return MessageBox.Show(text, caption, buttons, icon);
         }
-        public static DialogResult Show(string text, string caption)
-        {
-            return MessageBox.Show(text, caption);
-        }
     }
 
     public class LabelControl : Label { public LabelControl() { AutoSize = true; } }

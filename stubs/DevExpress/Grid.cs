@@ -186,7 +186,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsView
     {
         public bool ShowFooter { get; set; }
-        public bool ShowGroupPanel { get; set; }
         public bool ColumnAutoWidth { get; set; }
         public NewItemRowPosition NewItemRowPosition { get; set; }
     }

@@ -34,8 +34,6 @@ namespace DevExpress.Utils
 
     public class ImageCollection : Component, ISupportInitialize
     {
-        public ImageCollection() { }
-        public ImageCollection(IContainer container) { container.Add(this); }
         public ImageCollectionStreamer ImageStream { get; set; }
         /// <summary>Key names of the images; the stand-in has no art, so SetKeyName only records them.</summary>
         public ImageNames Images { get; } = new ImageNames();
