@@ -8,7 +8,7 @@ using PelraTo.Application.BusinessLogic;
 using PelraTo.Application.Model.BusinessObjects.Dictionary;
 using PelraTo.Application.Session;
 using PelraTo.Application.WindowsForm.FormBase.FormDetail;
-using PelraTo.Application.WindowsForm.Resources;
+using static PelraTo.Application.WindowsForm.FormSystem.FormFields;
 
 namespace PelraTo.Application.WindowsForm.FormBusiness
 {
@@ -40,19 +40,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
 
         protected override bool ValidData()
         {
-            var title = ResourceHelper.GetResourceValueByName("ResDetailContent");
-            if (txtCustomerName.Text.Trim() == "")
-            {
-                XtraMessageBox.Show("Bạn chưa nhập tên khách hàng", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                txtCustomerName.Focus();
-                return false;
-            }
-            if (cboGroup.EditValue == null)
-            {
-                XtraMessageBox.Show("Bạn chưa chọn nhóm", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                cboGroup.Focus();
-                return false;
-            }
+            if (txtCustomerName.Text.Trim() == "") return Invalid("Bạn chưa nhập tên khách hàng", txtCustomerName);
+            if (cboGroup.EditValue == null) return Invalid("Bạn chưa chọn nhóm", cboGroup);
             return true;
         }
 
@@ -73,7 +62,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             }
             catch
             {
-                XtraMessageBox.Show(ResourceHelper.GetResourceValueByName("ResSaveDataError"), ResourceHelper.GetResourceValueByName("ResDetailContent"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return SaveError();
             }
             return "";
         }

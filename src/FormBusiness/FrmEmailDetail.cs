@@ -7,7 +7,7 @@ using DevExpress.XtraEditors;
 using PelraTo.Application.BusinessLogic;
 using PelraTo.Application.Model.BusinessObjects.Dictionary;
 using PelraTo.Application.WindowsForm.FormBase.FormDetail;
-using PelraTo.Application.WindowsForm.Resources;
+using static PelraTo.Application.WindowsForm.FormSystem.FormFields;
 
 namespace PelraTo.Application.WindowsForm.FormBusiness
 {
@@ -44,10 +44,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             Control bad = txtEmailName.Text.Trim() == "" ? txtEmailName : lookUpFromEmail.EditValue == null ? lookUpFromEmail
                 : txtSubject.Text.Trim() == "" ? (Control)txtSubject : null;
             if (bad == null) return true;
-            XtraMessageBox.Show(bad == txtEmailName ? "Bạn chưa nhập tên email" : bad == txtSubject ? "Bạn chưa nhập tiêu đề" : "Bạn chưa chọn địa chỉ gửi",
-                ResourceHelper.GetResourceValueByName("ResDetailContent"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-            bad.Focus();
-            return false;
+            return Invalid(bad == txtEmailName ? "Bạn chưa nhập tên email" : bad == txtSubject ? "Bạn chưa nhập tiêu đề" : "Bạn chưa chọn địa chỉ gửi", bad);
         }
 
         protected override string SaveData()
@@ -68,8 +65,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             }
             catch
             {
-                XtraMessageBox.Show(ResourceHelper.GetResourceValueByName("ResSaveDataError"), ResourceHelper.GetResourceValueByName("ResDetailContent"),
-                    MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return SaveError();
             }
             return "";
         }

@@ -9,6 +9,7 @@ using PelraTo.Application.BusinessLogic;
 using PelraTo.Application.Model.BusinessObjects.Dictionary;
 using PelraTo.Application.WindowsForm.FormBase.FormDetail;
 using PelraTo.Application.WindowsForm.Resources;
+using static PelraTo.Application.WindowsForm.FormSystem.FormFields;
 
 namespace PelraTo.Application.WindowsForm.FormBusiness
 {
@@ -63,8 +64,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             }
             catch
             {
-                XtraMessageBox.Show(ResourceHelper.GetResourceValueByName("ResSaveDataError"), ResourceHelper.GetResourceValueByName("ResDetailContent"),
-                    MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return SaveError();
             }
             return "";
         }

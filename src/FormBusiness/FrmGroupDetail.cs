@@ -8,7 +8,7 @@ using PelraTo.Application.BusinessLogic;
 using PelraTo.Application.Model.BusinessObjects.Dictionary;
 using PelraTo.Application.Session;
 using PelraTo.Application.WindowsForm.FormBase.FormDetail;
-using PelraTo.Application.WindowsForm.Resources;
+using static PelraTo.Application.WindowsForm.FormSystem.FormFields;
 
 namespace PelraTo.Application.WindowsForm.FormBusiness
 {
@@ -36,19 +36,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
 
         protected override bool ValidData()
         {
-            var title = ResourceHelper.GetResourceValueByName("ResDetailContent");
-            if (txtGroupName.Text.Trim() == "")
-            {
-                XtraMessageBox.Show("Bạn chưa nhập tên nhóm", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                txtGroupName.Focus();
-                return false;
-            }
-            if (dtRefDate.EditValue == null)
-            {
-                XtraMessageBox.Show("Bạn chưa chọn ngày", title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                dtRefDate.Focus();
-                return false;
-            }
+            if (txtGroupName.Text.Trim() == "") return Invalid("Bạn chưa nhập tên nhóm", txtGroupName);
+            if (dtRefDate.EditValue == null) return Invalid("Bạn chưa chọn ngày", dtRefDate);
             return true;
         }
 
@@ -69,7 +58,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             }
             catch
             {
-                XtraMessageBox.Show(ResourceHelper.GetResourceValueByName("ResSaveDataError"), ResourceHelper.GetResourceValueByName("ResDetailContent"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return SaveError();
             }
             return "";
         }
