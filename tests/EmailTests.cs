@@ -4,11 +4,8 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using CyraTia.Enum;
 using CyraTia.Option;
@@ -31,13 +28,7 @@ public class EmailTests : IDisposable
     public EmailTests()
     {
         LoginAsAdmin();
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        smtp = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m aiosmtpd -n -l 127.0.0.1:{port} -c aiosmtpd.handlers.Mailbox {dir}") { UseShellExecute = false });
-        for (int i = 0; i < 100; i++, Thread.Sleep(100))
-            try { new TcpClient("127.0.0.1", port).Close(); break; } catch (SocketException) { }
+        smtp = StartStandIn("-m aiosmtpd -n -l 127.0.0.1:{0} -c aiosmtpd.handlers.Mailbox " + dir, out port);
     }
 
     public void Dispose()

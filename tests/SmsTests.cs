@@ -3,9 +3,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using CyraTia.Enum;
 using CyraTia.Option;
 using DevExpress.XtraEditors;
@@ -27,13 +24,7 @@ public class SmsTests : IDisposable
     public SmsTests()
     {
         LoginAsAdmin();
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        gateway = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"\"{Root}/stubs/sms-gateway/gateway.py\" --port {port} --account acc --password pw --out {sent}") { UseShellExecute = false });
-        for (int i = 0; i < 100; i++, Thread.Sleep(100))
-            try { new TcpClient("127.0.0.1", port).Close(); break; } catch (SocketException) { }
+        gateway = StartStandIn($"\"{Root}/stubs/sms-gateway/gateway.py\" --port {{0}} --account acc --password pw --out {sent}", out port);
     }
 
     public void Dispose()

@@ -91,6 +91,19 @@ public static class TestSupport
         }
     }
 
+    /// <summary>Starts a stand-in (python3 with these arguments, {0} the port) on a free port; waits until it listens.</summary>
+    public static Process StartStandIn(string arguments, out int port)
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var process = Process.Start(new ProcessStartInfo("/usr/bin/python3", string.Format(arguments, port)) { UseShellExecute = false });
+        for (int i = 0; i < 100; i++, System.Threading.Thread.Sleep(100))
+            try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); break; } catch (System.Net.Sockets.SocketException) { }
+        return process;
+    }
+
     /// <summary>Shows a control or form in a host window so that its Load runs.</summary>
     public static Form Show(Control control)
     {
