@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CyraTia.Option;
@@ -118,5 +119,29 @@ public class LoginAndServiceListTests
         Assert.Equal(new[] { "Bạn chưa nhập tên người gửi", "Bạn nhập xác nhận mật khẩu sai" }, Messages);
         Assert.Equal(before, new ServiceListLogic().getAll().Rows.Count);
         detail.Dispose();
+    }
+
+    [Fact]
+    public void ImportAddsEveryLineWithItsPasswordEncryptedAndABadLineAddsNone()
+    {
+        LoginAsAdmin();
+        var list = new FrmServiceList();
+        Show(list);
+        var view = Field<GridView>(list, "gridView");
+        string a = "I" + Guid.NewGuid().ToString("N").Substring(0, 8), b = "J" + a, file = Path.GetTempFileName();
+        File.WriteAllLines(file, new[] { a + ",DV,http://127.0.0.1:1/,tk,mk", b + ", DV 2 ,http://127.0.0.1:2/,tk2,mk2" });
+        Call(list, "ImportFile", file);
+        Assert.Equal("Đã nhập 2 dịch vụ", Messages.Single());
+        var crypto = new Crypto(Crypto.SymmProvEnum.Rijndael);
+        Assert.Equal(crypto.Encrypting("mk", crypto.KEY_CRYPTO), view.GetRowCellValue(RowOf(view, a), "ServicePass"));
+        Assert.Equal("DV 2", view.GetRowCellValue(RowOf(view, b), "ServiceName"));
+
+        Messages.Clear();
+        int before = new ServiceListLogic().getAll().Rows.Count;
+        File.WriteAllLines(file, new[] { "K" + a + ",DV,http://127.0.0.1:1/,tk,mk", "L" + a + ",DV,http://127.0.0.1:1/,tk" });
+        Call(list, "ImportFile", file);
+        Assert.StartsWith("Dòng 2 ", Messages.Single());
+        Assert.Equal(before, new ServiceListLogic().getAll().Rows.Count);
+        File.Delete(file);
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using CyraTia.Option;
 using CyraTia.Enum;
 using DevExpress.Utils;
 using System.Data;
@@ -39,6 +42,49 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
 
             ServiceListLogic logic = new ServiceListLogic();
             logic.delete(ID);
+        }
+
+        protected override void ImportData()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Tệp CSV (*.csv)|*.csv|Tất cả (*.*)|*.*" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK) ImportFile(dialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Stores one service a line (sender name, service name, URL, account, password, separated
+        /// by commas), the password encrypted as FrmServiceListDetail stores it. A line with another
+        /// number of fields stores none of them.
+        /// </summary>
+        private void ImportFile(string fileName)
+        {
+            Crypto crypto = new Crypto(Crypto.SymmProvEnum.Rijndael);
+            List<ServiceListModel> services = new List<ServiceListModel>();
+            string[] lines = File.ReadAllLines(fileName, System.Text.Encoding.UTF8);
+            for (int i = 0; i < lines.Length; i++)
+            {
+                if (lines[i].Trim() == "") continue;
+                string[] fields = lines[i].Split(',');
+                if (fields.Length != 5)
+                {
+                    XtraMessageBox.Show("Dòng " + (i + 1) + " không đúng 5 trường: tên người gửi, tên dịch vụ, địa chỉ URL, tài khoản, mật khẩu. Không dịch vụ nào được nhập.",
+                        ResourceHelper.GetResourceValueByName("ResDetailContent"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return;
+                }
+                services.Add(new ServiceListModel
+                {
+                    SenderName = fields[0].Trim(),
+                    ServiceName = fields[1].Trim(),
+                    ServiceURL = fields[2].Trim(),
+                    ServiceAccount = fields[3].Trim(),
+                    ServicePass = crypto.Encrypting(fields[4].Trim(), crypto.KEY_CRYPTO)
+                });
+            }
+            ServiceListLogic logic = new ServiceListLogic();
+            foreach (ServiceListModel service in services) logic.insert(service);
+            LoadData();
+            XtraMessageBox.Show("Đã nhập " + services.Count + " dịch vụ", ResourceHelper.GetResourceValueByName("ResDetailContent"), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         protected override void LoadDataIntoGrid()

@@ -71,6 +71,8 @@ namespace PelraTo.Application.WindowsForm.FormBase.FormList
         protected virtual void LoadDataIntoGrid() { }
         protected virtual void SetIndexForUnit() { }
         protected virtual void DeleteGrid() { }
+        /// <summary>Runs on the toolbar's "Nhập khẩu"; a list that shows the button imports its rows here.</summary>
+        protected virtual void ImportData() { }
 
         protected virtual bool DeleteUsed()
         {
@@ -172,6 +174,7 @@ namespace PelraTo.Application.WindowsForm.FormBase.FormList
             barButtonEditItem.ItemClick += (s, e) => ShowDetail(true);
             barButtonDeleteItem.ItemClick += (s, e) => DeleteFocusedRow();
             barButtonRefreshItem.ItemClick += (s, e) => LoadData();
+            barButtonImport.ItemClick += (s, e) => ImportData();
             grdList.MainView = gridView;
             grdList.Dock = DockStyle.Fill;
             grdList.ReadOnly = true;
