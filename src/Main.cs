@@ -90,6 +90,7 @@ namespace PelraTo.Application.WindowsForm
             // ClosePageButtonEventArgs.
             ClosePageButtonEventArgs arg = e as ClosePageButtonEventArgs;
             this.xtraTabControl1.TabPages.Remove(arg.Page as XtraTabPage);
+            (arg.Page as XtraTabPage).Dispose();
         }
 
         /// <summary>
@@ -99,6 +100,7 @@ namespace PelraTo.Application.WindowsForm
         {
             ClosePageButtonEventArgs arg = e as ClosePageButtonEventArgs;
             this.xtraTabControl1.TabPages.Remove(arg.Page as XtraTabPage);
+            (arg.Page as XtraTabPage).Dispose();
         }
 
         /// <summary>
@@ -210,8 +212,10 @@ namespace PelraTo.Application.WindowsForm
                         // Application.Exit are not triggered. The modal login blocks this handler
                         // until that dialog closes.
                         Hide();
-                        var frmLogin = new FormSystem.FrmLogin();
-                        frmLogin.ShowDialog();
+                        using (var frmLogin = new FormSystem.FrmLogin())
+                        {
+                            frmLogin.ShowDialog();
+                        }
                     }
                     break;
                 case "navBarItemCustommer":
@@ -333,9 +337,8 @@ namespace PelraTo.Application.WindowsForm
                     }
                     break;
                 case "navBarItemHelp":
-                    // A relative path is resolved against the current working directory, not the
-                    // executable's folder.
-                    string path = "Instruction\\Instruction.pdf";
+                    // The path is taken from the executable's folder, whatever the working directory.
+                    string path = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Instruction\\Instruction.pdf");
                     // xdg-open opens the document with the desktop's PDF viewer; the path takes
                     // this system's directory separator.
                     System.Diagnostics.Process.Start("xdg-open", "\"" + path.Replace('\\', System.IO.Path.DirectorySeparatorChar) + "\"");

@@ -235,5 +235,14 @@ public class OrganisationTests
         Assert.Equal("Nhật ký hệ thống", view.GetRowCellValue(0, "ComponentName"));
         Assert.Equal("Xem", view.GetRowCellValue(0, "ActionName"));
         list.FindForm().Close();
+
+        // Opened from the nav bar after the unit list, the history gets a tab of its own.
+        var main = new Main();
+        Show(main);
+        var nav = Field<NavBarControl>(main, "navBarControl1");
+        nav.PerformLinkClick(Field<NavBarItem>(main, "navBarItemUnit"));
+        nav.PerformLinkClick(Field<NavBarItem>(main, "navBarItemHistory"));
+        Assert.IsType<FrmManagementLogSystem>(Field<DevExpress.XtraTab.XtraTabControl>(main, "xtraTabControl1").SelectedTabPage.Controls[0]);
+        main.Hide();
     }
 }

@@ -418,11 +418,12 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                         grdAccountingView.Columns[0].Width = 10;
                         grdAccountingView.Columns[0].OptionsColumn.AllowEdit = false;
 
-                        // Every row is marked "Đang gửi" in the grid only; the status is not read
-                        // back from the store here.
+                        // Every ticked row is marked "Đang gửi" in the grid only; the status is not
+                        // read back from the store here.
                         for (int i = 0; i < grdAccountingView.RowCount; i++)
                         {
-                            grdAccountingView.SetRowCellValue(i, grdAccountingView.Columns["Status"], "Đang gửi");
+                            if (true.Equals(grdAccountingView.GetRowCellValue(i, "Barcode")))
+                                grdAccountingView.SetRowCellValue(i, grdAccountingView.Columns["Status"], "Đang gửi");
                         }
                     }
                     catch
@@ -488,7 +489,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     // In Edit mode an Email edit is kept only while the row's Status is "Lỗi" or
                     // "Chưa gửi". For any other status the cell is written back to the address
                     // stored for that ManagementEmailDetailID.
-                    if (e.Column.FieldName == "Email" && !e.Value.ToString().Equals((d.Rows[0]["Email"]))) 
+                    if (e.Column.FieldName == "Email" && !Convert.ToString(e.Value).Equals((d.Rows[0]["Email"]))) 
                     {
                         if (status.Equals("Lỗi") || status.Equals("Chưa gửi"))
                         {
@@ -867,7 +868,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     lookUpEditGroup.Properties.ValueMember = "GroupID";
                     lookUpEditGroup.Properties.NullText = string.Empty;
                     lookUpEditGroup.Properties.ShowFooter = false;
-                    lookUpEditGroup.EditValue = value;
+                    lookUpEditGroup.EditValue = null;
                 }
                 catch
                 {        

@@ -404,7 +404,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     
                     tempCode = RefNo;
                     // After the insert, the group picker, add button and tick column are locked.
-                    // Every grid row then shows "Đang gửi". This changes only the grid; nothing is
+                    // Every ticked row then shows "Đang gửi". This changes only the grid; nothing is
                     // written back here.
                     lookUpEditGroup.Enabled = false;
                     cmdAddCus.Enabled = false;
@@ -412,7 +412,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     grdAccountingView.Columns[0].OptionsColumn.AllowEdit = false;
                     for (int i = 0; i < grdAccountingView.RowCount; i++)
                     {
-                        grdAccountingView.SetRowCellValue(i, grdAccountingView.Columns["Status"], "Đang gửi");
+                        if (true.Equals(grdAccountingView.GetRowCellValue(i, "Barcode")))
+                            grdAccountingView.SetRowCellValue(i, grdAccountingView.Columns["Status"], "Đang gửi");
                     }
                 }
                 catch
@@ -487,7 +488,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     // Each edited cell costs one database lookup. Row 0 of the result is read as
                     // the stored detail, so an empty result throws and lands in the catch below.
                     DataTable table = _managementEmailLogic.getSmsDetailByID(_detailEmailID);
-                    if (e.Column.FieldName == "PhoneNumber" && !e.Value.ToString().Equals(table.Rows[0]["PhoneNumber"]))
+                    if (e.Column.FieldName == "PhoneNumber" && !Convert.ToString(e.Value).Equals(table.Rows[0]["PhoneNumber"]))
                     {
                         if (trangthai.Equals("Lỗi") || trangthai.Equals("Chưa gửi"))
                         {
@@ -843,7 +844,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     lookUpEditGroup.Properties.NullText = string.Empty;
 
                     lookUpEditGroup.Properties.ShowFooter = false;
-                    lookUpEditGroup.EditValue = value;
+                    lookUpEditGroup.EditValue = null;
                 }
                 catch
                 {
