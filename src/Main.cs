@@ -121,9 +121,9 @@ namespace PelraTo.Application.WindowsForm
                     }
                     break;
                 case "navBarItemBackupData":
-                    using (var Sub_FRMBackUpData = new FrmXtraBackUpData())
+                    using (var frmBackUpData = new FrmXtraBackUpData())
                     {
-                        Sub_FRMBackUpData.ShowDialog();
+                        frmBackUpData.ShowDialog();
                     }
                     break;
                 case "navBarItemHistory":
@@ -131,8 +131,8 @@ namespace PelraTo.Application.WindowsForm
                     // type matches none of these tab controls. Unless other code replaces it,
                     // every such check in this switch is true. An already open tab is still reused
                     // through the caption match in AddTabPage.
-                    bool isHistory = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FormCategories.ManagementUnit.FrmManagementUnits);
-                    if (isHistory)
+                    bool isNewHistory = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FormCategories.ManagementUnit.FrmManagementUnits);
+                    if (isNewHistory)
                     {
                         var frmLog = new FrmManagementLogSystem()
                             {
@@ -158,8 +158,8 @@ namespace PelraTo.Application.WindowsForm
                     // Assigned before the control is created, so anything the control reads from
                     // it during construction sees the new value.
                     GlobalVariable.SelectedPage = "DEPARTMENT";
-                    bool isNOldDepartment = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FormCategories.Department.FrmDepartments);
-                    if (isNOldDepartment)
+                    bool isNewDepartment = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FormCategories.Department.FrmDepartments);
+                    if (isNewDepartment)
                     {
                         var frmDepartment = new FrmDepartments()
                             {
@@ -171,8 +171,8 @@ namespace PelraTo.Application.WindowsForm
                     break;
                 case "navBarItemRole":
                     GlobalVariable.SelectedPage = "ROLE";
-                    bool isOldRole = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementRole);
-                    if (isOldRole)
+                    bool isNewRole = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementRole);
+                    if (isNewRole)
                     {
                         var frmRole = new FrmManagementRole()
                             {
@@ -184,8 +184,8 @@ namespace PelraTo.Application.WindowsForm
                     break;
                 case "navBarItemUser":
                     GlobalVariable.SelectedPage = "MANAGEMENT_USER";
-                    bool isOldUser = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementUser);
-                    if (isOldUser)
+                    bool isNewUser = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementUser);
+                    if (isNewUser)
                     {
                         var frmManagementUser = new FrmManagementUser()
                             {
@@ -220,8 +220,8 @@ namespace PelraTo.Application.WindowsForm
                     break;
                 case "navBarItemCustommer":
                     GlobalVariable.SelectedPage = "MANAGEMENT_CUSTOMMER";
-                    bool isOldItemCustommer = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmCustomerList);
-                    if (isOldItemCustommer)
+                    bool isNewItemCustommer = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmCustomerList);
+                    if (isNewItemCustommer)
                     {
                         var frmGroup = new FrmGroup()
                             {
@@ -233,8 +233,8 @@ namespace PelraTo.Application.WindowsForm
                     break;
                 case "navBarItemEmail":
                     GlobalVariable.SelectedPage = "MANAGEMENT_EMAIL";
-                    bool isOldItemEmail = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementEmail);
-                    if (isOldItemEmail)
+                    bool isNewItemEmail = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementEmail);
+                    if (isNewItemEmail)
                     {
                         var frmManagementEmail = new FrmManagementEmail()
                             {
@@ -247,8 +247,8 @@ namespace PelraTo.Application.WindowsForm
                 // Thêm danh sách khách hàng
                 case "navBarItemListCus":
                     GlobalVariable.SelectedPage = "MANAGEMENT_LISTCUS";
-                    bool isOldItemListCus = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmCustomerList);
-                    if (isOldItemListCus)
+                    bool isNewItemListCus = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmCustomerList);
+                    if (isNewItemListCus)
                     {
                         var frmCustomerList = new FrmCustomerList()
                         {
@@ -262,8 +262,8 @@ namespace PelraTo.Application.WindowsForm
                 // Soạn thảo email
                 case "navBarItemCreateEmail":
                     GlobalVariable.SelectedPage = "MANAGEMENT_LISTCUS";
-                    bool isOldItemCreateEmail = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmEmail);
-                    if (isOldItemCreateEmail)
+                    bool isNewItemCreateEmail = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmEmail);
+                    if (isNewItemCreateEmail)
                     {
                         var frmCreateEmail = new FrmEmail()
                         {
@@ -276,8 +276,8 @@ namespace PelraTo.Application.WindowsForm
                 // Soạn thảo SMS
                 case "navBarItemCreateSMS":
                     GlobalVariable.SelectedPage = "CREATE_SMS";
-                    bool isOldItemCreateSMS = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmSms);
-                    if (isOldItemCreateSMS)
+                    bool isNewItemCreateSMS = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmSms);
+                    if (isNewItemCreateSMS)
                     {
                         var frmCreateSMS = new FrmSms()
                         {
@@ -290,8 +290,8 @@ namespace PelraTo.Application.WindowsForm
                 // Quản lý gửi SMS
                 case "navBarItemSMS":
                     GlobalVariable.SelectedPage = "MANAGEMENT_SMS";
-                    bool isOldItemSMS = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementSms);
-                    if (isOldItemSMS)
+                    bool isNewItemSMS = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmManagementSms);
+                    if (isNewItemSMS)
                     {
                         var frmManagementSMS = new FrmManagementSms()
                         {
@@ -304,8 +304,8 @@ namespace PelraTo.Application.WindowsForm
                 // Danh sách Email
                 case "navBarItemEmailList":
                     GlobalVariable.SelectedPage = "EMAIL_LIST";
-                    bool isOldItemEmailList = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmEmailList);
-                    if (isOldItemEmailList)
+                    bool isNewItemEmailList = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmEmailList);
+                    if (isNewItemEmailList)
                     {
                         var frmEmailList = new FrmEmailList()
                         {
@@ -318,8 +318,8 @@ namespace PelraTo.Application.WindowsForm
                 // Danh sách  Service
                 case "navBarItemServiceList":
                     GlobalVariable.SelectedPage = "SERVICE_LIST";
-                    bool isOldItemService = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmServiceList);
-                    if (isOldItemService)
+                    bool isNewItemService = Code.CommonFunction.CommonUserControl == null || Code.CommonFunction.CommonUserControl.GetType() != typeof(FrmServiceList);
+                    if (isNewItemService)
                     {
                         var frmServiceList = new FrmServiceList()
                         {
@@ -362,10 +362,9 @@ namespace PelraTo.Application.WindowsForm
             pageReport.Visible = true;
             pageHelp.Visible = true;
           
-            DataTable dt = new DataTable();
             // GlobalVariable.Permission must be set before this form loads. A null table would
             // throw at Rows.Count.
-            dt = GlobalVariable.Permission;
+            DataTable dt = GlobalVariable.Permission;
             if (dt.Rows.Count > 0)
             {
                 for (int i = 0; i < dt.Rows.Count; i++)

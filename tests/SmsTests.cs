@@ -57,7 +57,7 @@ public class SmsTests : IDisposable
     {
         Field<TextEdit>(form, "txtManagementName").Text = name;
         Field<DateEdit>(form, "createDate").EditValue = DateTime.Today;
-        Field<LookUpEdit>(form, "lookUpEditEmail").EditValue = smsId;
+        Field<LookUpEdit>(form, "lookUpEditSms").EditValue = smsId;
         Field<LookUpEdit>(form, "lookUpEditGroup").EditValue = groupId;
         Field<SimpleButton>(form, "cmdAddCus").PerformClick();
         var view = Field<GridView>(form, "grdAccountingView");
@@ -97,7 +97,7 @@ public class SmsTests : IDisposable
 
         var campaign = new FrmManagementSmsDetail { ActionMode = ActionModeVoucherEnum.Insert };
         Show(campaign);
-        Field<LookUpEdit>(campaign, "lookUpEditEmail").EditValue = id;
+        Field<LookUpEdit>(campaign, "lookUpEditSms").EditValue = id;
         string shown = null;
         OnDialog<FrmSmsDetail>(d => { shown = Field<TextEdit>(d, "txtSmsContent").Text; d.Close(); });
         Field<SimpleButton>(campaign, "simpleButton2").PerformClick();
@@ -146,9 +146,9 @@ public class SmsTests : IDisposable
         Fill(form, "", smsId, groupId);
         Assert.False(form.Save());
         Field<TextEdit>(form, "txtManagementName").Text = "Đợt " + tag;
-        Field<LookUpEdit>(form, "lookUpEditEmail").EditValue = null;
+        Field<LookUpEdit>(form, "lookUpEditSms").EditValue = null;
         Assert.False(form.Save());
-        Field<LookUpEdit>(form, "lookUpEditEmail").EditValue = smsId;
+        Field<LookUpEdit>(form, "lookUpEditSms").EditValue = smsId;
         Assert.False(form.Save());
         Assert.Equal(new[] { "Bạn chưa nhập tên SMS!", "Bạn chưa chọn SMS!", "Bạn phải chọn người nhận!" }, Messages);
         Assert.Empty(new ManagementSmsLogic().getAll().Select("ManagementSmsName = 'Đợt " + tag + "'"));

@@ -38,7 +38,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         private void InitializeComponent()
         {
             ComponentName = "Danh sách khách hàng";
-            EventAction = 4;
+            EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             FormCaption = "Danh sách khách hàng";
             FormDetail = "FrmCustomerDetail";
             Name = "FrmCustomerList";

@@ -39,7 +39,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         private void InitializeComponent()
         {
             ComponentName = "Soạn thảo email";
-            EventAction = 4;
+            EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             FormCaption = "Soạn thảo email";
             FormDetail = "FrmEmailDetail";
             NamespaceForm = "PelraTo.Application.WindowsForm.FormBusiness";

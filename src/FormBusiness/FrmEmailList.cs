@@ -39,7 +39,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         private void InitializeComponent()
         {
             ComponentName = "Danh sách Email";
-            EventAction = 4;
+            EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             FormCaption = "Danh sách Email";
             FormDetail = "FrmEmailListDetail";
             NamespaceForm = "PelraTo.Application.WindowsForm.FormBusiness";

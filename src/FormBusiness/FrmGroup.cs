@@ -37,7 +37,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         private void InitializeComponent()
         {
             ComponentName = "Nhóm khách hàng";
-            EventAction = 4;
+            EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             FormCaption = "Nhóm khách hàng";
             FormDetail = "FrmGroupDetail";
             Name = "FrmGroup";

@@ -38,7 +38,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         private void InitializeComponent()
         {
             ComponentName = "Quản lý gửi email";
-            EventAction = 4;
+            EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             FormCaption = "Quản lý gửi email";
             FormDetail = "FrmManagementEmailDetail";
             NamespaceForm = "PelraTo.Application.WindowsForm.FormBusiness";

@@ -66,7 +66,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             // list.
             get
             {
-                IList<ManagementEmailDetailModel> dravonoDetails = new List<ManagementEmailDetailModel>();
+                IList<ManagementEmailDetailModel> details = new List<ManagementEmailDetailModel>();
                 if (grdAccountingView.DataSource != null && grdAccountingView.RowCount > 0)
                 {
                     for (int i = 0; i < grdAccountingView.RowCount-1; i++)
@@ -92,12 +92,12 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                                    
                                 };
 
-                                dravonoDetails.Add(entity);
+                                details.Add(entity);
                             }
                         }
                     }
                 }
-                return dravonoDetails;
+                return details;
             }
 
             set
@@ -253,7 +253,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         }
         protected override void CalculateGridMasterAfterDeletedRow()
         {
-            decimal totalAmoutOC = 0;
+            decimal totalAmountOC = 0;
             grdAccounting.RefreshDataSource();
 
             // A rowIndex above 1 drops by one; a value of 1 or less is left as it is.
@@ -272,10 +272,10 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                 // A null AmountOC adds nothing; a value that is not a decimal makes the cast
                 // throw.
                 if (obj != null)
-                    totalAmoutOC += (decimal)obj;
+                    totalAmountOC += (decimal)obj;
             }
 
-            gridViewMaster.SetRowCellValue(0, "TotalAmountOC", totalAmoutOC);
+            gridViewMaster.SetRowCellValue(0, "TotalAmountOC", totalAmountOC);
 
         }
 
@@ -483,9 +483,9 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     ManagementEmailLogic logic = new ManagementEmailLogic();
                     ManagementEmailDetailModel model = (ManagementEmailDetailModel)grdAccountingView.GetRow(e.RowHandle);
                     String status = Convert.ToString(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["Status"]));
-                    Int64 a = Convert.ToInt64(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["ManagementEmailDetailID"]));
+                    Int64 detailID = Convert.ToInt64(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["ManagementEmailDetailID"]));
 
-                    DataTable d = logic.getEmailDetailByID(a);
+                    DataTable d = logic.getEmailDetailByID(detailID);
                     // In Edit mode an Email edit is kept only while the row's Status is "Lỗi" or
                     // "Chưa gửi". For any other status the cell is written back to the address
                     // stored for that ManagementEmailDetailID.
@@ -510,8 +510,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
 
             if (e.Column.FieldName == "Barcode")
             {
-                Int64 a = Convert.ToInt64(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["GroupID"]));
-                if (a == 0) 
+                Int64 groupID = Convert.ToInt64(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["GroupID"]));
+                if (groupID == 0) 
                 {
                     grdAccountingView.DeleteSelectedRows();
                 }
@@ -534,7 +534,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         {
             // The current rows are copied first so that adding a group appends to the list rather
             // than replacing it. These copies lack ManagementEmailDetailID and ManagementEmailID.
-            IList<ManagementEmailDetailModel> dravonoDetails = new List<ManagementEmailDetailModel>();
+            IList<ManagementEmailDetailModel> details = new List<ManagementEmailDetailModel>();
             if (grdAccountingView.DataSource != null && grdAccountingView.RowCount > 0)
             {
                 for (int i = 0; i < grdAccountingView.RowCount; i++)
@@ -553,7 +553,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                             ErrorCode = model.ErrorCode                         
                         };
 
-                        dravonoDetails.Add(entity);
+                        details.Add(entity);
                     }
                 }
             }
@@ -561,8 +561,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             if (!String.IsNullOrEmpty((lookUpEditGroup.EditValue ?? "").ToString()))
             {
                 GroupLogic logic = new GroupLogic();
-                DataTable t = new DataTable();
-                t = logic.getGroupDetail(Convert.ToInt64(lookUpEditGroup.EditValue.ToString()));
+                DataTable t = logic.getGroupDetail(Convert.ToInt64(lookUpEditGroup.EditValue.ToString()));
                 if (t != null)
                 {
                     for (int i = 0; i < t.Rows.Count; i++)
@@ -594,7 +593,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                             }
                             else
                             {
-                                dravonoDetails.Add(entity);
+                                details.Add(entity);
                                 break;
                             }
                         }
@@ -603,8 +602,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                 }
             }
 
-            this.bindingSourceDetail.DataSource = dravonoDetails ?? new List<ManagementEmailDetailModel>();
-            grdAccountingView.PopulateColumns(dravonoDetails);
+            this.bindingSourceDetail.DataSource = details ?? new List<ManagementEmailDetailModel>();
+            grdAccountingView.PopulateColumns(details);
 
             var columnCollection = new List<XtraColumn>
                 {
@@ -767,8 +766,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             set
             {
                 CommonLogic logic = new CommonLogic();
-                DataTable t = new DataTable();
-                t = logic.getEmails();
+                DataTable t = logic.getEmails();
                 lookUpEditEmail.Properties.DataSource = t;
                 lookUpEditEmail.Properties.PopulateColumns();
                 var lstColumnCollection = new List<XtraColumn>
@@ -793,9 +791,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                      }
 
                 };
-                foreach (XtraColumn item in lstColumnCollection)
+                foreach (XtraColumn column in lstColumnCollection)
                 {
-                    var column = item;
                     if (column.ColumnVisible)
                     {
                         lookUpEditEmail.Properties.Columns[column.ColumnName].Caption = column.ColumnCaption;
@@ -819,9 +816,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                 try {
 
                     GroupLogic glogic = new GroupLogic();
-                    DataTable gt = new DataTable();
                     // The group list holds only the groups returned for the logged-in user.
-                    gt = glogic.getGroup(GlobalVariable.LoginID);
+                    DataTable gt = glogic.getGroup(GlobalVariable.LoginID);
                     lookUpEditGroup.Properties.DataSource = gt;
                     lookUpEditGroup.Properties.PopulateColumns();
                     var lstColumnCollection1 = new List<XtraColumn>
@@ -851,9 +847,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                      }
 
                 };
-                    foreach (XtraColumn item in lstColumnCollection1)
+                    foreach (XtraColumn column in lstColumnCollection1)
                     {
-                        var column = item;
                         if (column.ColumnVisible)
                         {
                             lookUpEditGroup.Properties.Columns[column.ColumnName].Caption = column.ColumnCaption;
@@ -940,7 +935,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             try
             {
                 var schemaBLL = new ManagementEmailLogic();
-                IList<ManagementEmailDetailModel> dravonoDetails = new List<ManagementEmailDetailModel>();
+                IList<ManagementEmailDetailModel> details = new List<ManagementEmailDetailModel>();
                 if (grdAccountingView.DataSource != null && grdAccountingView.RowCount > 0)
                 {
                     // Rows are picked by Status alone, not by the tick. Every row marked "Lỗi" or
@@ -967,12 +962,12 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
 
                                 };
 
-                                dravonoDetails.Add(entity);
+                                details.Add(entity);
                             }
                         }
                     }
                 }
-                if (schemaBLL.update_email(dravonoDetails))
+                if (schemaBLL.update_email(details))
                 {
                     MessageBox.Show("Lưu lại thành công", "Thông báo");
                 }
@@ -989,9 +984,9 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             try {
                 // Opens the chosen sender account in FrmEmailDetail for editing. An empty lookup
                 // passes "0" as the key, and any error is swallowed.
-                int EmailID = Convert.ToInt32(lookUpEditEmail.EditValue);
+                int emailID = Convert.ToInt32(lookUpEditEmail.EditValue);
                 FrmEmailDetail frm = new FrmEmailDetail();
-                frm.KeyValue = EmailID.ToString();
+                frm.KeyValue = emailID.ToString();
                 frm.ActionMode = ActionModeEnum.Edit;
                 frm.ShowDialog();
             }catch{

@@ -36,7 +36,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.createDate = new DevExpress.XtraEditors.DateEdit();
-            this.lookUpEditEmail = new DevExpress.XtraEditors.LookUpEdit();
+            this.lookUpEditSms = new DevExpress.XtraEditors.LookUpEdit();
             this.lookUpEditGroup = new DevExpress.XtraEditors.LookUpEdit();
             this.labelControl6 = new DevExpress.XtraEditors.LabelControl();
             this.cmdAddCus = new DevExpress.XtraEditors.SimpleButton();
@@ -67,7 +67,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             ((System.ComponentModel.ISupportInitialize)(this.txtManagementName.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.createDate.Properties.VistaTimeProperties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.createDate.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.lookUpEditEmail.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookUpEditSms.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.lookUpEditGroup.Properties)).BeginInit();
             this.SuspendLayout();
             // 
@@ -98,7 +98,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             // groupObject
             // 
             this.groupObject.Controls.Add(this.simpleButton2);
-            this.groupObject.Controls.Add(this.lookUpEditEmail);
+            this.groupObject.Controls.Add(this.lookUpEditSms);
             this.groupObject.Controls.Add(this.label2);
             this.groupObject.Controls.Add(this.label1);
             this.groupObject.Controls.Add(this.txtManagementName);
@@ -110,7 +110,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             this.groupObject.Controls.SetChildIndex(this.txtManagementName, 0);
             this.groupObject.Controls.SetChildIndex(this.label1, 0);
             this.groupObject.Controls.SetChildIndex(this.label2, 0);
-            this.groupObject.Controls.SetChildIndex(this.lookUpEditEmail, 0);
+            this.groupObject.Controls.SetChildIndex(this.lookUpEditSms, 0);
             this.groupObject.Controls.SetChildIndex(this.simpleButton2, 0);
             this.groupObject.Controls.SetChildIndex(this.cboBank, 0);
             this.groupObject.Controls.SetChildIndex(this.txtDescription, 0);
@@ -301,16 +301,16 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             this.createDate.TabIndex = 2;
             this.createDate.EditValueChanged += new System.EventHandler(this.textEdit2_EditValueChanged);
             // 
-            // lookUpEditEmail
+            // lookUpEditSms
             // 
-            this.lookUpEditEmail.Location = new System.Drawing.Point(102, 53);
-            this.lookUpEditEmail.Name = "lookUpEditEmail";
-            this.lookUpEditEmail.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.lookUpEditSms.Location = new System.Drawing.Point(102, 53);
+            this.lookUpEditSms.Name = "lookUpEditSms";
+            this.lookUpEditSms.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-            this.lookUpEditEmail.Properties.NullText = "";
-            this.lookUpEditEmail.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
-            this.lookUpEditEmail.Size = new System.Drawing.Size(446, 20);
-            this.lookUpEditEmail.TabIndex = 63;
+            this.lookUpEditSms.Properties.NullText = "";
+            this.lookUpEditSms.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
+            this.lookUpEditSms.Size = new System.Drawing.Size(446, 20);
+            this.lookUpEditSms.TabIndex = 63;
             // 
             // lookUpEditGroup
             // 
@@ -419,7 +419,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             ((System.ComponentModel.ISupportInitialize)(this.txtManagementName.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.createDate.Properties.VistaTimeProperties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.createDate.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.lookUpEditEmail.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lookUpEditSms.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.lookUpEditGroup.Properties)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -431,7 +431,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
         private DevExpress.XtraEditors.DateEdit createDate;
-        private DevExpress.XtraEditors.LookUpEdit lookUpEditEmail;
+        private DevExpress.XtraEditors.LookUpEdit lookUpEditSms;
         private DevExpress.XtraEditors.LookUpEdit lookUpEditGroup;
         private DevExpress.XtraEditors.LabelControl labelControl6;
         private DevExpress.XtraEditors.SimpleButton cmdAddCus;

@@ -33,7 +33,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         /// Built once in the constructor with this form as the view. Display calls fill the form's
         /// view properties.
         /// </summary>
-        private readonly ManagementSmsPresenter _managementEmailPresenter;
+        private readonly ManagementSmsPresenter _managementSmsPresenter;
         int _userID;
         int _ManagementSmsID;
         private DataTable table_export;
@@ -49,7 +49,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         public FrmManagementSmsDetail()
         {
             InitializeComponent();
-            _managementEmailPresenter = new ManagementSmsPresenter(this);
+            _managementSmsPresenter = new ManagementSmsPresenter(this);
             barButtonPrintItem.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
             barButtonSaveItem.Caption = "Gửi";
         }
@@ -275,7 +275,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                 if (obj != null)
                     _total += (decimal)obj;
             }
-            ((GridView)gridViewMaster).SetRowCellValue(0, "TotalAmountOC", _total);
+            gridViewMaster.SetRowCellValue(0, "TotalAmountOC", _total);
         }
         private void ExportButton_Click(object sender, EventArgs e)
         {
@@ -291,7 +291,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         /// </summary>
         protected override void InitData()
         {
-            _managementEmailPresenter.Display();
+            _managementSmsPresenter.Display();
             if (MasterBindingSource != null)
             {
                 try
@@ -306,7 +306,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             if (!string.IsNullOrEmpty(KeyValue))
             {
                 // int.Parse throws if KeyValue is not numeric.
-                _managementEmailPresenter.Display(int.Parse(KeyValue));
+                _managementSmsPresenter.Display(int.Parse(KeyValue));
             }
             txtManagementName.Focus();
             tempCode = RefNo;
@@ -316,7 +316,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             if (ActionMode == ActionModeVoucherEnum.Update)
             {
                 txtManagementName.Enabled = false;
-                lookUpEditEmail.Enabled = false;
+                lookUpEditSms.Enabled = false;
                 createDate.Enabled = false;
                 lookUpEditGroup.Enabled = false;
                 cmdAddCus.Enabled = false;
@@ -349,7 +349,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             {
                 XtraMessageBox.Show("Bạn chưa chọn SMS!",
                             caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                lookUpEditEmail.Focus();
+                lookUpEditSms.Focus();
                 return false;
             }
             if (!Check_BarCode())
@@ -384,13 +384,13 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         protected override string SaveData()
         {
             string returnValues = "";
-            ManagementSmsLogic _managementEmailLogic = new ManagementSmsLogic();
-            ManagementSmsModel _managementEmailModel = new ManagementSmsModel();
-            _managementEmailModel.ManagementSmsName = ManagementSmsName;
-            _managementEmailModel.RefDate = RefDate;
-            _managementEmailModel.SmsID= SmsID;
-            _managementEmailModel.UserID = Session.GlobalVariable.LoginID;
-            _managementEmailModel.Details = Details;
+            ManagementSmsLogic _managementSmsLogic = new ManagementSmsLogic();
+            ManagementSmsModel _managementSmsModel = new ManagementSmsModel();
+            _managementSmsModel.ManagementSmsName = ManagementSmsName;
+            _managementSmsModel.RefDate = RefDate;
+            _managementSmsModel.SmsID= SmsID;
+            _managementSmsModel.UserID = Session.GlobalVariable.LoginID;
+            _managementSmsModel.Details = Details;
             if (ActionMode == ActionModeVoucherEnum.Insert)
             {
                 try
@@ -400,7 +400,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                     Enabled = false;
                     UseWaitCursor = true;
                     Cursor.Current = Cursors.WaitCursor;
-                    returnValues = _managementEmailLogic.insert(_managementEmailModel);
+                    returnValues = _managementSmsLogic.insert(_managementSmsModel);
                     
                     tempCode = RefNo;
                     // After the insert, the group picker, add button and tick column are locked.
@@ -434,14 +434,14 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             {
                 // KeyValue is parsed here, before the try block, so a non-numeric key is not
                 // caught by the handler below.
-                _managementEmailModel.ManagementSmsID = int.Parse(KeyValue);
+                _managementSmsModel.ManagementSmsID = int.Parse(KeyValue);
                 //Save Data.
                 try
                 {
                     Enabled = false;
                     UseWaitCursor = true;
                     Cursor.Current = Cursors.WaitCursor;
-                    if (_managementEmailLogic.update(_managementEmailModel))
+                    if (_managementSmsLogic.update(_managementSmsModel))
                     {
                         returnValues = "OK";
                     }
@@ -482,12 +482,12 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
 
                 try
                 {
-                    ManagementSmsLogic _managementEmailLogic = new ManagementSmsLogic();
+                    ManagementSmsLogic _managementSmsLogic = new ManagementSmsLogic();
                     string trangthai = Convert.ToString(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["Status"]));
-                    long _detailEmailID = Convert.ToInt64(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["ManagementSmsDetailID"]));
+                    long _detailSmsID = Convert.ToInt64(grdAccountingView.GetRowCellValue(e.RowHandle, grdAccountingView.Columns["ManagementSmsDetailID"]));
                     // Each edited cell costs one database lookup. Row 0 of the result is read as
                     // the stored detail, so an empty result throws and lands in the catch below.
-                    DataTable table = _managementEmailLogic.getSmsDetailByID(_detailEmailID);
+                    DataTable table = _managementSmsLogic.getSmsDetailByID(_detailSmsID);
                     if (e.Column.FieldName == "PhoneNumber" && !Convert.ToString(e.Value).Equals(table.Rows[0]["PhoneNumber"]))
                     {
                         if (trangthai.Equals("Lỗi") || trangthai.Equals("Chưa gửi"))
@@ -566,8 +566,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             {
                 
                 GroupLogic logic = new GroupLogic();
-                DataTable dt = new DataTable();
-                dt = logic.getGroupDetail(Convert.ToInt64(lookUpEditGroup.EditValue.ToString()));
+                DataTable dt = logic.getGroupDetail(Convert.ToInt64(lookUpEditGroup.EditValue.ToString()));
                 
                 if (dt != null)
                 {
@@ -733,15 +732,14 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         /// </summary>
         public int SmsID
         {
-            get { return Convert.ToInt32(lookUpEditEmail.EditValue); }
+            get { return Convert.ToInt32(lookUpEditSms.EditValue); }
             set
             {
                 CommonLogic _logic = new CommonLogic();
-                DataTable _objLookUpEdit = new DataTable();
-                _objLookUpEdit = _logic.getSms();
+                DataTable _objLookUpEdit = _logic.getSms();
 
-                lookUpEditEmail.Properties.DataSource = _objLookUpEdit;
-                lookUpEditEmail.Properties.PopulateColumns();
+                lookUpEditSms.Properties.DataSource = _objLookUpEdit;
+                lookUpEditSms.Properties.PopulateColumns();
 
                 #region Init Lookupedit Define Values
                 List<XtraColumn> lstLookUpColumn = new List<XtraColumn>()
@@ -765,36 +763,34 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                 };
                 #endregion
 
-                foreach (XtraColumn _item in lstLookUpColumn)
+                foreach (XtraColumn recordItem in lstLookUpColumn)
                 {
-                    XtraColumn recordItem = _item;
                     if (recordItem.ColumnVisible)
                     {
-                        lookUpEditEmail.Properties.Columns[recordItem.ColumnName].Caption = recordItem.ColumnCaption;
+                        lookUpEditSms.Properties.Columns[recordItem.ColumnName].Caption = recordItem.ColumnCaption;
                         // SortColumnIndex ends as the position of the last visible entry, which is
                         // 2 (ServiceName) for this lookup.
-                        lookUpEditEmail.Properties.SortColumnIndex = recordItem.ColumnPosition;
+                        lookUpEditSms.Properties.SortColumnIndex = recordItem.ColumnPosition;
                     }
                     else
                     {
-                        lookUpEditEmail.Properties.Columns[recordItem.ColumnName].Visible = false;
+                        lookUpEditSms.Properties.Columns[recordItem.ColumnName].Visible = false;
                     }
                 }
 
-                lookUpEditEmail.Properties.DisplayMember = "SmsName";
-                lookUpEditEmail.Properties.ValueMember = "SmsID";
+                lookUpEditSms.Properties.DisplayMember = "SmsName";
+                lookUpEditSms.Properties.ValueMember = "SmsID";
 
-                lookUpEditEmail.Properties.NullText = string.Empty;
+                lookUpEditSms.Properties.NullText = string.Empty;
 
-                lookUpEditEmail.Properties.ShowFooter = false;
-                lookUpEditEmail.EditValue = value;
+                lookUpEditSms.Properties.ShowFooter = false;
+                lookUpEditSms.EditValue = value;
                 // Errors while filling the group lookup are swallowed. The SMS lookup set above
                 // stays filled.
                 try
                 {
                     GroupLogic logic = new GroupLogic();
-                    DataTable gridData = new DataTable();
-                    gridData = logic.getGroup(Session.GlobalVariable.LoginID);
+                    DataTable gridData = logic.getGroup(Session.GlobalVariable.LoginID);
                     lookUpEditGroup.Properties.DataSource = gridData;
                     lookUpEditGroup.Properties.PopulateColumns();
 
@@ -824,9 +820,8 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
                 };
                     #endregion
 
-                    foreach (XtraColumn _item in lstLookUpColumn1)
+                    foreach (XtraColumn recordItem in lstLookUpColumn1)
                     {
-                        XtraColumn recordItem = _item;
                         if (recordItem.ColumnVisible)
                         {
                             lookUpEditGroup.Properties.Columns[recordItem.ColumnName].Caption = recordItem.ColumnCaption;
@@ -961,7 +956,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         {
             try
             {
-                int _SmsId = Convert.ToInt32(lookUpEditEmail.EditValue);
+                int _SmsId = Convert.ToInt32(lookUpEditSms.EditValue);
                 FrmSmsDetail frm = new FrmSmsDetail();
                 frm.KeyValue = _SmsId.ToString();
                 frm.ActionMode = ActionModeEnum.Update;

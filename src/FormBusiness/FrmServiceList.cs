@@ -90,9 +90,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         protected override void LoadDataIntoGrid()
 		{
             ServiceListLogic serviceList = new ServiceListLogic();
-            // The cast expects getAll to return a DataTable; any other type throws
-            // InvalidCastException.
-            grdList.DataSource = (DataTable)serviceList.getAll();
+            grdList.DataSource = serviceList.getAll();
 
             //----
             gridView.PopulateColumns();
@@ -207,7 +205,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ComponentName = "Danh sách dịch vụ";
-            this.EventAction = 4;
+            this.EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             this.EventTime = new System.DateTime(2018, 9, 6, 15, 42, 56, 712);
             this.FormCaption = "Danh sách dịch vụ";
             this.FormDetail = "FrmServiceListDetail";

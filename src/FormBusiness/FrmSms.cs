@@ -30,20 +30,18 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
         {
             // Null or DBNull cell values throw as with ServiceID in the service list. The value
             // must also fit in an Int32.
-            int email = Convert.ToInt32(gridView.GetFocusedRowCellValue("SmsID").ToString());
+            int smsID = Convert.ToInt32(gridView.GetFocusedRowCellValue("SmsID").ToString());
 
             CommonLogic logic = new CommonLogic();
             // For SmsID 42 the argument becomes " Sms where SmsID = 42". The leading space is part
             // of the text passed to deleteTable.
-            logic.deleteTable(" Sms where SmsID = "+email);
+            logic.deleteTable(" Sms where SmsID = "+smsID);
         }
 
         protected override void LoadDataIntoGrid()
 		{
-            SmsLogic email = new SmsLogic();
-            // The cast expects getSms to return a DataTable; any other type throws
-            // InvalidCastException.
-            grdList.DataSource = (DataTable)email.getSms();
+            SmsLogic logic = new SmsLogic();
+            grdList.DataSource = logic.getSms();
 
             //----
             gridView.PopulateColumns();
@@ -156,7 +154,7 @@ namespace PelraTo.Application.WindowsForm.FormBusiness
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.EventAction = 4;
+            this.EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             this.EventTime = new System.DateTime(2018, 9, 10, 0, 18, 57, 378);
             this.FormDetail = "FrmSmsDetail";
             this.Name = "FrmSms";

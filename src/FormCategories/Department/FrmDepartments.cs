@@ -65,8 +65,7 @@ namespace PelraTo.Application.WindowsForm.FormCategories.Department
             // rebinds the grid, then registers the column layout.
             set {
                 DepartmentLogic _depart = new DepartmentLogic();
-                DataTable dt = new DataTable();
-                dt = _depart.getDepartment();
+                DataTable dt = _depart.getDepartment();
                 grdList.DataSource = dt;
                 // PopulateColumns creates one grid column per DataTable column, so it must run
                 // after DataSource is assigned.
@@ -161,7 +160,7 @@ namespace PelraTo.Application.WindowsForm.FormCategories.Department
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ComponentName = "Danh mục phòng ban";
-            this.EventAction = 4;
+            this.EventAction = PelraTo.Enum.EnumUserAction.ViewForm;
             this.EventTime = new System.DateTime(2018, 6, 1, 11, 32, 46, 957);
             this.FormCaption = "Danh mục phòng ban";
             this.FormDetail = "FrmDepartmentDetail";

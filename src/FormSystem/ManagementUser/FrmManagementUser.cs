@@ -35,16 +35,15 @@ namespace PelraTo.Application.WindowsForm.FormSystem.ManagementUser
 
         protected override void SetIndexForUnit()
         {
-            UserLogic userLogic = new UserLogic();
         }
         protected override bool DeleteUsed()
         {
             // Needs a focused row. A null UserName cell makes ToString throw before any check.
-            string _intUserName = gridView.GetFocusedRowCellValue("UserName").ToString();
+            string _userName = gridView.GetFocusedRowCellValue("UserName").ToString();
             // The built-in account is matched by login name only, ignoring case and surrounding
             // spaces, so "admin" and " Admin " are also protected. The IsAdmin column plays no
             // part here.
-            if (_intUserName.Trim().ToUpper().Equals("ADMIN"))
+            if (_userName.Trim().ToUpper().Equals("ADMIN"))
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show("Bạn không thể xóa được tài khoản quản trị hệ thống!", "Thông báo", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Returns false without calling delete.
@@ -91,8 +90,7 @@ namespace PelraTo.Application.WindowsForm.FormSystem.ManagementUser
         private void lookUpEditUnit_EditValueChanged(object sender, EventArgs e)
         {
             UserLogic userLogic = new UserLogic();
-            DataTable dt = new DataTable();
-            dt = userLogic.findByUnitCode();
+            DataTable dt = userLogic.findByUnitCode();
             grdList.DataSource = dt;
             gridView.PopulateColumns();
             ChangeCaptionGridViewColumn();
